@@ -128,7 +128,7 @@ namespace DralaRel.Activities
             {
                 Finish();
                 var myIntent = new Intent(this, typeof(ActivityFullScreen));
-                myIntent.PutExtra("llink", llink);
+                myIntent.PutExtra("llink_hd", llink);
                 myIntent.PutExtra("fifute1", fifute1);
                 myIntent.PutExtra("Intent_UserList", Intent_UserList);
                 myIntent.PutExtra("Intent_PasswordList", Intent_PasswordList);

@@ -287,7 +287,7 @@ namespace DralaRel.Activities
 
                 string link = llink_sd;
                 string versao = servico.VersaoPlaystore();
-                Mirevel.BridelixTvPlus.TV pl = new Mirevel.BridelixTvPlus.TV(Provider.Playlist);
+                Mirevel.BridelixTvPlus.TV pl = new Mirevel.BridelixTvPlus.TV(Provider.Bridelix);
                 pl.Versao = versao;
                 llink_sd = pl.Plus(link);
                 llink_sd = llink_sd.Replace(usuario_lista_global, Intent_UserList);
@@ -300,7 +300,7 @@ namespace DralaRel.Activities
                     {
                         string link2 = llink_hd;
                         string versao2 = servico.VersaoPlaystore();
-                        Mirevel.BridelixTvPlus.TV pl2 = new Mirevel.BridelixTvPlus.TV(Provider.Playlist);
+                        Mirevel.BridelixTvPlus.TV pl2 = new Mirevel.BridelixTvPlus.TV(Provider.Bridelix);
                         pl2.Versao = versao2;
                         llink_hd= pl2.Plus(link2);
                         llink_hd = llink_hd.Replace(usuario_lista_global2, Intent_UserList2);

@@ -811,7 +811,7 @@ namespace DralaRel.Activities
 
         private string DescriptografaPlus(string valor, string versao)
         {
-            Mirevel.BridelixTvPlus.TV tv = new Mirevel.BridelixTvPlus.TV(Mirevel.BridelixTvPlus.Provider.Default);
+            Mirevel.BridelixTvPlus.TV tv = new Mirevel.BridelixTvPlus.TV(Mirevel.BridelixTvPlus.Provider.Bridelix);
             tv.Versao = versao;
             return tv.Plus(valor);
         }
