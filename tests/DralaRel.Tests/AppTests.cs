@@ -129,19 +129,21 @@ namespace DralaRel.Tests
         string Player(string canal, string principal) => Shell.Run($"start ActivityFullScreen NomeCanal={canal} llink_hd={Link(principal)} llink_hd2={Link("tvb2")}");
 
         [Fact]
-        public void Player_plays_the_main_link_with_token1_and_enter_replays_it()
+        public void Player_plays_the_main_link_with_token1()
         {
             File.WriteAllText(Path.Combine(pasta, "tvb.ts"), "");
 
             Assert.Contains($"videoView1: {Link("tvb")}?t=1 (playing)", Player("TV BRASIL", "tvb"));
-            Assert.Contains($"videoView1: {Link("tvb")}?t=1 (playing)", Shell.Run("key Enter"));
         }
 
         [Fact]
-        public void Player_moves_from_the_main_link_with_a_token_to_the_fallback_link_on_errors()
+        public void Player_moves_to_the_fallback_link_on_errors_and_enter_replays_the_main_link_with_a_token()
         {
             Assert.Contains($"videoView1: {Link("tvb")}?t=1 (not playing)", Player("TV BRASIL", "tvb"));
             Assert.Contains($"videoView1: {Link("tvb2")} (playing)", Shell.Run(""));
+
+            File.WriteAllText(Path.Combine(pasta, "tvb.ts"), "");
+            Assert.Contains($"videoView1: {Link("tvb")}?t=1 (playing)", Shell.Run("key Enter"));
         }
 
         [Theory]
