@@ -99,7 +99,6 @@ namespace Android.App
 
     public class AlertDialog : Dialog
     {
-
         public class Builder
         {
             readonly AlertDialog dialog = new AlertDialog();

@@ -1,7 +1,6 @@
 // Stand-in for the Android support libraries: AppCompat, fragments, the drawer and Snackbar.
 using System;
 using Android.App;
-using Android.Content;
 
 namespace Android.Support.V7.App
 {
