@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.Support.V4.Widget;
@@ -42,6 +43,8 @@ namespace Device
             string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : "";
             Exception error = null;
+            SynchronizationContext before = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(Host.MainLooper);
             try
             {
                 switch (words.FirstOrDefault())
@@ -75,6 +78,10 @@ namespace Device
             catch (Exception e)
             {
                 error = e;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(before);
             }
             return Screen(error);
         }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Android.Content;
 using Android.OS;
 using Android.Support.V4.App;
@@ -30,6 +31,7 @@ namespace Android.App
         public static readonly List<Activity> Stack = new List<Activity>();
         public static readonly List<string> Shown = new List<string>();
         public static Dialog Dialog;
+        public static readonly Looper MainLooper = new Looper();
         static List<(Activity, Action)> posted = new List<(Activity, Action)>();
 
         public static Activity Top => Stack.LastOrDefault();
@@ -44,13 +46,39 @@ namespace Android.App
 
         public static void Post(Activity activity, Action action) => posted.Add((activity, action));
 
-        // One turn: delivers what was posted before it to activities that are not finishing.
+        // One turn: waits for the app's async work that resumes on the main thread, then delivers what
+        // was posted before it to activities that are not finishing.
         public static void Run()
         {
+            MainLooper.Drain();
             var turn = posted;
             posted = new List<(Activity, Action)>();
             foreach (var (activity, action) in turn)
                 if (!activity.IsFinishing) action();
+        }
+    }
+
+    // The main thread's queue: an await on it resumes here, and Drain runs what resumes until the
+    // async methods started on it have ended.
+    public class Looper : SynchronizationContext
+    {
+        readonly System.Collections.Concurrent.BlockingCollection<Action> queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+        int running;
+
+        public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
+
+        public override void OperationStarted() => Interlocked.Increment(ref running);
+
+        public override void OperationCompleted()
+        {
+            Interlocked.Decrement(ref running);
+            queue.Add(() => { });
+        }
+
+        public void Drain()
+        {
+            while (Volatile.Read(ref running) > 0 || queue.Count > 0)
+                queue.Take()();
         }
     }
 
@@ -76,6 +104,11 @@ namespace Android.App
         {
             IsFinishing = true;
             Host.Stack.Remove(this);
+            OnDestroy();
+        }
+
+        protected virtual void OnDestroy()
+        {
         }
 
         public virtual void OnBackPressed() => Finish();

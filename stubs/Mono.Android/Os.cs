@@ -34,7 +34,8 @@ namespace Android.Net
     {
         string text;
 
-        public static Uri Parse(string uriString) => new Uri { text = uriString };
+        // As on Android, a null string is refused.
+        public static Uri Parse(string uriString) => new Uri { text = uriString ?? throw new System.ArgumentNullException(nameof(uriString)) };
 
         public override string ToString() => text;
     }

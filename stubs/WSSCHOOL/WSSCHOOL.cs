@@ -85,8 +85,11 @@ namespace DralaRel.br.com.priravel.app
 
         public string UsuarioAtivoListaAdulto(string id_lista) => dados.Listas.GetValueOrDefault(id_lista)?.Usuario ?? "";
 
+        // A call that names no list updates nothing.
         public void AtualizaUltimoAcessoLista(string id_lista, string usuario)
         {
+            if (id_lista == null)
+                return;
             dados.Listas[id_lista] = new Lista { Usuario = usuario, UltimoAcesso = DateTime.Now };
             Grava();
         }

@@ -29,7 +29,7 @@ namespace DralaRel.Tests
                   ],
                   "Sessoes": { "rui": "aa:bb:cc:dd:ee:ff" },
                   "Canais": [
-                    { "Numero": "9", "Descricao": "TV BRASIL", "Genero": "Notícias", "Link": "{{Link("tvb")}}", "Link2": "{{Link("tvb2")}}" },
+                    { "Numero": "9", "Descricao": "TV BRASIL", "Genero": "Notícias", "Link": "{{Link("tvb")}}", "Link2": "{{Link("tvb2")}}", "LinkSD": "{{Link("LISTA")}}?p=SENHA" },
                     { "Numero": "282", "Descricao": "SEXTREME", "Adulto": true, "Link": "{{Link("sx")}}" }
                   ],
                   "Epg": [
@@ -52,19 +52,14 @@ namespace DralaRel.Tests
         {
             Shell.Run("type txtUsuario " + usuario);
             Shell.Run("type txtSenha " + senha);
-            Shell.Run("click btnLogin");
             return Shell.Run("click btnLogin");
         }
 
         [Fact]
-        public void Login_records_this_device_session_on_the_first_click_and_opens_the_mosaic_on_the_next()
+        public void Login_records_this_device_session_and_opens_the_mosaic()
         {
-            Shell.Run("type txtUsuario ana");
-            Shell.Run("type txtSenha s3nha");
-
-            Assert.StartsWith("== ActivityLogin {}", Shell.Run("click btnLogin"));
+            Assert.StartsWith("== ActivityMosaico {usuario=ana}", Entrar("ana", "s3nha"));
             Assert.Contains($"\"ana\": \"{mac}\"", File.ReadAllText(dados));
-            Assert.StartsWith("== ActivityMosaico {usuario=ana}", Shell.Run("click btnLogin"));
         }
 
         [Theory]
@@ -76,6 +71,7 @@ namespace DralaRel.Tests
 
             Assert.StartsWith("== ActivityLogin {}", tela);
             Assert.Contains(aviso, tela);
+            Assert.DoesNotContain(mac, File.ReadAllText(dados));
         }
 
         [Fact]
@@ -94,7 +90,8 @@ namespace DralaRel.Tests
         [InlineData("errada", "toast: Senha Inválida. Sessão não foi liberada.", true)]
         public void Liberar_sessao_ends_the_session_only_with_the_right_password(string senha, string aviso, bool mantida)
         {
-            Entrar("ana", "errada");
+            Entrar("ana", "s3nha");
+            Shell.Run("key Back");
             Shell.Run("type txtSenha " + senha);
 
             Assert.Contains(aviso, Shell.Run("click btnLiberarSessao"));
@@ -136,13 +133,15 @@ namespace DralaRel.Tests
             Assert.Contains($"videoView1: {Link("tvb")}?t=1 (playing)", Player("TV BRASIL", "tvb"));
         }
 
-        [Fact]
-        public void Player_moves_to_the_fallback_link_on_errors_and_enter_replays_the_main_link_with_a_token()
+        [Theory]
+        [InlineData("TV BRASIL", "tvb.ts?t=2")]
+        [InlineData("SBT", "tvb2.ts")]
+        public void Player_retries_with_token2_or_for_sbt_the_fallback_link_and_enter_replays_the_main_link_with_token1(string canal, string segundo)
         {
-            Assert.Contains($"videoView1: {Link("tvb")}?t=1 (not playing)", Player("TV BRASIL", "tvb"));
-            Assert.Contains($"videoView1: {Link("tvb2")} (playing)", Shell.Run(""));
-
+            Assert.Contains("(not playing)", Player(canal, "tvb"));
             File.WriteAllText(Path.Combine(pasta, "tvb.ts"), "");
+            Assert.Contains($"videoView1: file://{Path.Combine(pasta, segundo)} (playing)", Shell.Run(""));
+
             Assert.Contains($"videoView1: {Link("tvb")}?t=1 (playing)", Shell.Run("key Enter"));
         }
 
@@ -158,18 +157,37 @@ namespace DralaRel.Tests
             Assert.StartsWith(topo, Shell.Run(""));
         }
 
+        [Fact]
+        public void Player_without_a_fallback_link_closes_when_it_needs_one()
+        {
+            Shell.Run($"start ActivityFullScreen NomeCanal=SBT llink_hd={Link("tvb")}");
+
+            Assert.StartsWith("== ActivityLogin", Shell.Run(""));
+        }
+
+        [Fact]
+        public void Player_channel_confirm_plays_the_sd_link_with_the_lists_own_credentials()
+        {
+            File.WriteAllText(Path.Combine(pasta, "tvb.ts"), "");
+            Shell.Run($"start ActivityFullScreen NomeCanal=TV BRASIL llink_hd={Link("tvb")} numero_canal=9 sd_hd=SD Intent_UserList=tvb Intent_PasswordList=s3nha usuario_lista_global=LISTA password_lista_global=SENHA");
+
+            ((DralaRel.Activities.ActivityFullScreen)Host.Top).SetaCanal("Enter");
+
+            Assert.Contains($"videoView1: {Link("tvb")}?p=s3nha (playing)", Shell.Run(""));
+        }
+
         [Theory]
         [InlineData("Menu")]
         [InlineData("Back")]
         public void Guide_lists_the_programmes_and_menu_or_back_returns_to_the_player_with_its_link(string tecla)
         {
-            string tela = Shell.Run($"start ActivityEpg descricao_canal=TVB llink={Link("tvb2")}");
+            string tela = Shell.Run($"start ActivityEpg descricao_canal=TVB llink={Link("tvb2")} llink_hd2={Link("tvb")} NomeCanal=TV BRASIL Usuario=ana");
 
             Assert.Contains("txtBridelix: Ao Vivo : TV BRASIL - Repórter", tela);
             Assert.Contains("txtSinopse: Notícias da noite", tela);
             Assert.Contains("0: Notícias da noite | Quinta-Feira, 31/12/2099 - 21:00h - Repórter (Jornal)\n    1: Manhã | Sexta-Feira, 01/01/2100 - 06:30h - Bom Dia (Variedades)", tela);
             tela = Shell.Run("key " + tecla);
-            Assert.StartsWith("== ActivityFullScreen", tela);
+            Assert.StartsWith($"== ActivityFullScreen {{llink_hd={Link("tvb2")}, llink_hd2={Link("tvb")}, NomeCanal=TV BRASIL, Usuario=ana,", tela);
             Assert.Contains($"videoView1: {Link("tvb2")}?t=1 (playing)", tela);
         }
 
@@ -196,6 +214,8 @@ namespace DralaRel.Tests
             string tela = Shell.Run("click nav_listas");
             Assert.Contains("snackbar: Você escolheu : Listas", tela);
             Assert.Contains("drawerlayout: (closed)", tela);
+            Assert.Contains("dialog: ZenvaDor - Deseja realmente sair do Aplicativo ? [Sim] [Não]", Shell.Run("click nav_sair"));
+            Shell.Run("dialog Não");
             Assert.Contains("dialog: ZenvaDor - Deseja realmente sair do Aplicativo ? [Sim] [Não]", Shell.Run("click nav_sair"));
             Assert.StartsWith("== ActivityLogin", Shell.Run("dialog Sim"));
         }

@@ -129,6 +129,9 @@ namespace DralaRel.Activities
                 Finish();
                 var myIntent = new Intent(this, typeof(ActivityFullScreen));
                 myIntent.PutExtra("llink_hd", llink);
+                myIntent.PutExtra("llink_hd2", Intent.GetStringExtra("llink_hd2"));
+                myIntent.PutExtra("NomeCanal", Intent.GetStringExtra("NomeCanal"));
+                myIntent.PutExtra("Usuario", UsuarioIntent);
                 myIntent.PutExtra("fifute1", fifute1);
                 myIntent.PutExtra("Intent_UserList", Intent_UserList);
                 myIntent.PutExtra("Intent_PasswordList", Intent_PasswordList);

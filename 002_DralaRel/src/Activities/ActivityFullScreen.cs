@@ -67,6 +67,14 @@ namespace DralaRel.Activities
             SetContentView(Resource.Layout.fulscreen);
             Intent_Descricao_Canal = Intent.GetStringExtra("NomeCanal");
             Intent_UserList = Intent.GetStringExtra("Intent_UserList");
+            Intent_PasswordList = Intent.GetStringExtra("Intent_PasswordList");
+            Intent_UserList2 = Intent.GetStringExtra("Intent_UserList2");
+            Intent_PasswordList2 = Intent.GetStringExtra("Intent_PasswordList2");
+            usuario_lista_global = Intent.GetStringExtra("usuario_lista_global");
+            password_lista_global = Intent.GetStringExtra("password_lista_global");
+            usuario_lista_global2 = Intent.GetStringExtra("usuario_lista_global2");
+            password_lista_global2 = Intent.GetStringExtra("password_lista_global2");
+            sd_hd = Intent.GetStringExtra("sd_hd");
             llink_sd = Intent.GetStringExtra("llink_sd");
             llink_hd = Intent.GetStringExtra("llink_hd");
             llink_hd2 = Intent.GetStringExtra("llink_hd2");
@@ -91,6 +99,7 @@ namespace DralaRel.Activities
             t = new System.Timers.Timer();
             t.Interval = 1000;
             t.Elapsed += new ElapsedEventHandler(t_Elapsed);
+            t.Start();
 
         }
 
@@ -116,7 +125,7 @@ namespace DralaRel.Activities
             {
                 if(count < 2){
                 videoView.Start();
-                }else if (count < 3)
+                }else if (count < 3 && _link != llink_hd2)
                 {
                     PlayVideo(llink_hd2,true, false);
 
@@ -150,6 +159,7 @@ namespace DralaRel.Activities
                 if (Intent_Descricao_Canal != "SBT")
                 {
                     Finish();
+                    return;
                 }
             }
             if (count == 4)
@@ -167,7 +177,7 @@ namespace DralaRel.Activities
                 }
             }
 
-            if (count < 2)
+            if (count < 2 || Intent_Descricao_Canal != "SBT")
             {
                 PlayVideo(llink,true, false);
             }
@@ -222,7 +232,7 @@ namespace DralaRel.Activities
                 videoView.Start();
 				
             }catch (Exception ex){
-
+                Toast.MakeText(this, "CANAL NÃO DISPONÍVEL NO MOMENTO. TENTE MAIS TARDE.", ToastLength.Long).Show();
             }
 
 
@@ -404,6 +414,8 @@ namespace DralaRel.Activities
                 var myIntent = new Intent(this, typeof(ActivityEpg));
                 myIntent.PutExtra("descricao_canal", descricao_Canal);
                 myIntent.PutExtra("llink", llink);
+                myIntent.PutExtra("llink_hd2", llink_hd2);
+                myIntent.PutExtra("NomeCanal", Intent_Descricao_Canal);
                 myIntent.PutExtra("Usuario", UsuarioIntent);
                 myIntent.PutExtra("sd_hd", sd_hd);
                 myIntent.PutExtra("fifute1", fifute1);
@@ -422,6 +434,12 @@ namespace DralaRel.Activities
             }
         }
 		
+        protected override void OnDestroy()
+        {
+            t.Stop();
+            base.OnDestroy();
+        }
+
 		protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);

@@ -10,6 +10,7 @@ using Android.Webkit;
 using Android.Widget;
 using DralaRel.br.com.priravel.app;
 using System;
+using System.Threading.Tasks;
 
 namespace DralaRel.Activities
 {
@@ -148,7 +149,7 @@ namespace DralaRel.Activities
             if ((keyCode == Android.Views.Keycode.Back))
             {
 
-                return false;
+                return base.OnKeyDown(keyCode, e);
             }
 
 
@@ -159,7 +160,7 @@ namespace DralaRel.Activities
             FazLogin();
         }
 
-        void FazLogin()
+        async void FazLogin()
         {
             TelephonyManager telephonyManager = (TelephonyManager)GetSystemService(Context.TelephonyService);
 
@@ -171,9 +172,10 @@ namespace DralaRel.Activities
 
             string macLogin = "";
             bool erro1 = false;
+            string usuarioLogin = txtUsuario.Text, senhaLogin = txtSenha.Text;
             try
             {
-                macLogin = servico.MacLoginAtivoPack(txtUsuario.Text);
+                macLogin = await Task.Run(() => servico.MacLoginAtivoPack(usuarioLogin));
             }
             catch
             {
@@ -181,9 +183,13 @@ namespace DralaRel.Activities
                 macLogin = "";
             }
 
-            if (macLogin == "" && erro1 == false)
+            if (macLogin == "" && erro1 == false && await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin)))
             {
-                servico.InsereLoginAtivoPack(txtUsuario.Text, MacAddress);
+                await Task.Run(() => servico.InsereLoginAtivoPack(usuarioLogin, MacAddress));
+            }
+            if (erro1)
+            {
+                Toast.MakeText(this, "Não foi possível verificar a Sessão. Tente novamente.", ToastLength.Long).Show();
             }
             else
             {
@@ -193,18 +199,18 @@ namespace DralaRel.Activities
                     return;
                 }
 
-                if (servico.ValidaUsuarioPackAdulto(txtUsuario.Text, txtSenha.Text))
+                if (await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin)))
                 {
 
-                    string usuario = txtUsuario.Text;
-                    string senha = txtSenha.Text;
+                    string usuario = usuarioLogin;
+                    string senha = senhaLogin;
 
                     AppPreferences prefs = new AppPreferences(Android.App.Application.Context);
                     prefs.saveAccessKey(usuario, senha);
 
 
                     var myIntent = new Intent(this, typeof(ActivityMosaico));
-                    myIntent.PutExtra("usuario", txtUsuario.Text);
+                    myIntent.PutExtra("usuario", usuario);
                     StartActivity(myIntent);
                 }
                 else

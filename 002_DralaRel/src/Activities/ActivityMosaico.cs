@@ -687,7 +687,6 @@ namespace DralaRel.Activities
                 {
                     NumeroCanal = "281";
                     PlayVideo("PLAYBOY");
-                    PlayVideo("PLAYBOY");
                 }
 
                 if (args.Position.ToString() == "102")

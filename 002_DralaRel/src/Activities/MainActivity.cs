@@ -85,7 +85,7 @@ namespace DralaRel.Activities
 
         void ListItemClicked(int position)
         {
-            if (position == oldPosition)
+            if (position == oldPosition && position != 3)
                 return;
 
             oldPosition = position;
