@@ -183,7 +183,8 @@ namespace DralaRel.Activities
                 macLogin = "";
             }
 
-            if (macLogin == "" && erro1 == false && await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin)))
+            bool senhaValida = erro1 == false && await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin));
+            if (macLogin == "" && senhaValida)
             {
                 await Task.Run(() => servico.InsereLoginAtivoPack(usuarioLogin, MacAddress));
             }
@@ -199,7 +200,7 @@ namespace DralaRel.Activities
                     return;
                 }
 
-                if (await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin)))
+                if (senhaValida)
                 {
 
                     string usuario = usuarioLogin;
