@@ -24,7 +24,7 @@ namespace DralaRel.Activities
         VideoView videoview1;
 
         string llink;
-        string fifute1;
+        string link_escolhido;
         string Intent_UserList;
         string Intent_PasswordList;
         string Intent_UserList2;
@@ -59,7 +59,7 @@ namespace DralaRel.Activities
             UsuarioIntent = Intent.GetStringExtra("Usuario");
             llink = Intent.GetStringExtra("llink");
             sd_hd = Intent.GetStringExtra("sd_hd");
-            fifute1 = Intent.GetStringExtra("fifute1");
+            link_escolhido = Intent.GetStringExtra("link_escolhido");
             NumeroCanal = Intent.GetStringExtra("numero_canal");
 
 
@@ -132,7 +132,7 @@ namespace DralaRel.Activities
                 myIntent.PutExtra("llink_hd2", Intent.GetStringExtra("llink_hd2"));
                 myIntent.PutExtra("NomeCanal", Intent.GetStringExtra("NomeCanal"));
                 myIntent.PutExtra("Usuario", UsuarioIntent);
-                myIntent.PutExtra("fifute1", fifute1);
+                myIntent.PutExtra("link_escolhido", link_escolhido);
                 myIntent.PutExtra("Intent_UserList", Intent_UserList);
                 myIntent.PutExtra("Intent_PasswordList", Intent_PasswordList);
                 myIntent.PutExtra("Intent_UserList2", Intent_UserList2);

@@ -25,9 +25,9 @@ namespace DralaRel.Activities
         TextView txtCanal;
         TextView txtDescricao;
         string llink;
-		string fifute1; 
+		string link_escolhido; 
        
-        string fifutefinal = "";
+        string link_final = "";
 
         string link_redundancia = "";
         bool link_primario = true;
@@ -302,7 +302,7 @@ namespace DralaRel.Activities
                 llink_sd = pl.Plus(link);
                 llink_sd = llink_sd.Replace(usuario_lista_global, Intent_UserList);
                 llink_sd = llink_sd.Replace(password_lista_global, Intent_PasswordList);
-                fifute1 = llink_sd;
+                link_escolhido = llink_sd;
                 if (sd_hd == "HD")
                 {
                      llink_hd = servico.PlusUrlCanalControleRemotoBridelix(NumeroCanal, "HD");
@@ -315,10 +315,10 @@ namespace DralaRel.Activities
                         llink_hd= pl2.Plus(link2);
                         llink_hd = llink_hd.Replace(usuario_lista_global2, Intent_UserList2);
                         llink_hd = llink_hd.Replace(password_lista_global2, Intent_PasswordList2);
-                        fifute1 = llink_hd;
+                        link_escolhido = llink_hd;
                     }
                 }
-                MudaCanal(fifute1);
+                MudaCanal(link_escolhido);
             }
 
             if (tecla.ToUpper() == "BACK")
@@ -418,7 +418,7 @@ namespace DralaRel.Activities
                 myIntent.PutExtra("NomeCanal", Intent_Descricao_Canal);
                 myIntent.PutExtra("Usuario", UsuarioIntent);
                 myIntent.PutExtra("sd_hd", sd_hd);
-                myIntent.PutExtra("fifute1", fifute1);
+                myIntent.PutExtra("link_escolhido", link_escolhido);
                 myIntent.PutExtra("Intent_UserList", Intent_UserList);
                 myIntent.PutExtra("Intent_PasswordList", Intent_PasswordList);
                 myIntent.PutExtra("Intent_UserList2", Intent_UserList2);

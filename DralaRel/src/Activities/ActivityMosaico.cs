@@ -41,8 +41,8 @@ namespace DralaRel.Activities
 
         string DescricaoCanal;
 
-        string fifutefinal = "";
-        string fifutefinal_hd = "";
+        string link_final = "";
+        string link_final_hd = "";
 
         DralaRel.br.com.priravel.app.WSSCHOOL servico = new DralaRel.br.com.priravel.app.WSSCHOOL();
 
