@@ -98,11 +98,11 @@ namespace DralaRel.Activities
             videoview1 = FindViewById<VideoView>(Resource.Id.vv);
 
             int counter = 1;
-            foreach (Epg contato in listItems)
+            foreach (Epg programa in listItems)
             {
                 if(counter == 1){
-				txtSinopse.Text = contato.Descricao;
-				txtBridelix.Text = "Ao Vivo : "+contato.Descricao_Canal+" - "+contato.Titulo;
+				txtSinopse.Text = programa.Descricao;
+				txtBridelix.Text = "Ao Vivo : "+programa.Descricao_Canal+" - "+programa.Titulo;
 				
 				}
 				counter++;

@@ -253,10 +253,10 @@ namespace DralaRel.Activities
                     {
                         
                     List<Canais> listItems = JsonConvert.DeserializeObject<List<Canais>>(servico.CanalUpControleRemotoBridelix(NumeroCanal));
-                        foreach (Canais contato in listItems)
+                        foreach (Canais canal in listItems)
                         {
-                            NumeroCanal = contato.Numero_Canal;
-                            NomeCanal = contato.Descricao;
+                            NumeroCanal = canal.Numero_Canal;
+                            NomeCanal = canal.Descricao;
                         }
                        txtCanal.Text = NumeroCanal;
                        txtDescricao.Text = NomeCanal;
@@ -275,10 +275,10 @@ namespace DralaRel.Activities
 					try
 					{
 					List<Canais> listItems = JsonConvert.DeserializeObject<List<Canais>>(servico.CanalDownControleRemotoBridelix(NumeroCanal));
-					    foreach (Canais contato in listItems)
+					    foreach (Canais canal in listItems)
                         {
-                            NumeroCanal = contato.Numero_Canal;
-							NomeCanal = contato.Descricao;
+                            NumeroCanal = canal.Numero_Canal;
+							NomeCanal = canal.Descricao;
 				        }
 					   txtCanal.Text = NumeroCanal;
                        txtDescricao.Text = NomeCanal;
