@@ -65,9 +65,7 @@ namespace DralaRel.Activities
 
             var sdate = DateTime.Now.Date;
             var ano = sdate.Year.ToString();
-            sdate = DateTime.Now.Date;
             var mes = sdate.Month.ToString();
-            sdate = DateTime.Now.Date;
             var dia = sdate.Day.ToString();
             var hora = DateTime.Now.Hour.ToString();
             var minutos = DateTime.Now.Minute.ToString();
@@ -89,8 +87,7 @@ namespace DralaRel.Activities
             }
             var data = ano + mes + dia;
             var hr = hora + minutos;
-            string id1 = Intent_Descricao_Canal;
-            List<Epg> listItems = JsonConvert.DeserializeObject<List<Epg>>(servico.ListaEpgCanal(id1, data, hr));
+            List<Epg> listItems = JsonConvert.DeserializeObject<List<Epg>>(servico.ListaEpgCanal(Intent_Descricao_Canal, data, hr));
 
             txtSinopse = FindViewById<TextView>(Resource.Id.txtSinopse);
             txtBridelix = FindViewById<TextView>(Resource.Id.txtBridelix);

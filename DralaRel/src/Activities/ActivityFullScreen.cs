@@ -108,8 +108,6 @@ namespace DralaRel.Activities
             br.com.priravel.app.WSSCHOOL servico = new br.com.priravel.app.WSSCHOOL();
            
             try{
-                string id = Intent_Descricao_Canal;
-
                 llink = _link;
                 if (token == true)
                 {
@@ -263,7 +261,6 @@ namespace DralaRel.Activities
                     }
                     catch (Exception ex)
                     {
-                        NumeroCanal = NumeroCanal;
                     }
                 } 
             }
@@ -285,7 +282,6 @@ namespace DralaRel.Activities
                     }
 					 catch (Exception ex)
                     {
-                        NumeroCanal = NumeroCanal;
                     }
 				} 
             }
@@ -295,11 +291,9 @@ namespace DralaRel.Activities
             {
                 llink_sd = servico.PlusUrlCanalControleRemotoBridelix(NumeroCanal,"SD");
 
-                string link = llink_sd;
-                string versao = servico.VersaoPlaystore();
-                Mirevel.BridelixTvPlus.TV pl = new Mirevel.BridelixTvPlus.TV(Provider.Bridelix);
-                pl.Versao = versao;
-                llink_sd = pl.Plus(link);
+                TV pl = new TV(Provider.Bridelix);
+                pl.Versao = servico.VersaoPlaystore();
+                llink_sd = pl.Plus(llink_sd);
                 llink_sd = llink_sd.Replace(usuario_lista_global, Intent_UserList);
                 llink_sd = llink_sd.Replace(password_lista_global, Intent_PasswordList);
                 link_escolhido = llink_sd;
@@ -308,11 +302,9 @@ namespace DralaRel.Activities
                      llink_hd = servico.PlusUrlCanalControleRemotoBridelix(NumeroCanal, "HD");
                     if (llink_hd != "")
                     {
-                        string link2 = llink_hd;
-                        string versao2 = servico.VersaoPlaystore();
-                        Mirevel.BridelixTvPlus.TV pl2 = new Mirevel.BridelixTvPlus.TV(Provider.Bridelix);
-                        pl2.Versao = versao2;
-                        llink_hd= pl2.Plus(link2);
+                        TV pl2 = new TV(Provider.Bridelix);
+                        pl2.Versao = servico.VersaoPlaystore();
+                        llink_hd= pl2.Plus(llink_hd);
                         llink_hd = llink_hd.Replace(usuario_lista_global2, Intent_UserList2);
                         llink_hd = llink_hd.Replace(password_lista_global2, Intent_PasswordList2);
                         link_escolhido = llink_hd;

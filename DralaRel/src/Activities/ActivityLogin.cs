@@ -172,10 +172,10 @@ namespace DralaRel.Activities
 
             string macLogin = "";
             bool erro1 = false;
-            string usuarioLogin = txtUsuario.Text, senhaLogin = txtSenha.Text;
+            string usuario = txtUsuario.Text, senha = txtSenha.Text;
             try
             {
-                macLogin = await Task.Run(() => servico.MacLoginAtivoPack(usuarioLogin));
+                macLogin = await Task.Run(() => servico.MacLoginAtivoPack(usuario));
             }
             catch
             {
@@ -183,10 +183,10 @@ namespace DralaRel.Activities
                 macLogin = "";
             }
 
-            bool senhaValida = erro1 == false && await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuarioLogin, senhaLogin));
+            bool senhaValida = erro1 == false && await Task.Run(() => servico.ValidaUsuarioPackAdulto(usuario, senha));
             if (macLogin == "" && senhaValida)
             {
-                await Task.Run(() => servico.InsereLoginAtivoPack(usuarioLogin, MacAddress));
+                await Task.Run(() => servico.InsereLoginAtivoPack(usuario, MacAddress));
             }
             if (erro1)
             {
@@ -202,9 +202,6 @@ namespace DralaRel.Activities
 
                 if (senhaValida)
                 {
-
-                    string usuario = usuarioLogin;
-                    string senha = senhaLogin;
 
                     AppPreferences prefs = new AppPreferences(Android.App.Application.Context);
                     prefs.saveAccessKey(usuario, senha);

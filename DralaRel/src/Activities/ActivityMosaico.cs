@@ -810,7 +810,7 @@ namespace DralaRel.Activities
 
         private string DescriptografaPlus(string valor, string versao)
         {
-            Mirevel.BridelixTvPlus.TV tv = new Mirevel.BridelixTvPlus.TV(Mirevel.BridelixTvPlus.Provider.Bridelix);
+            TV tv = new TV(Provider.Bridelix);
             tv.Versao = versao;
             return tv.Plus(valor);
         }

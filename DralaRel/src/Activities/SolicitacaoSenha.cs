@@ -47,8 +47,7 @@ namespace DralaRel.Activities
                         Toast.MakeText(this, "Não foi possível enviar a solicitação. Tente novamente.", ToastLength.Long).Show();
                     }
 
-                    var context = Android.App.Application.Context;
-                    Intent chamaLogin = new Intent(this, (typeof(ActivityLogin)));
+                    Intent chamaLogin = new Intent(this, typeof(ActivityLogin));
                     StartActivity(chamaLogin);
                 }
                 else
