@@ -84,7 +84,7 @@ namespace Mirevel.BridelixTvPlus
 
         public virtual byte[] GetKey()
         {
-            string ivt = string.Empty;
+            string salt = string.Empty;
 
             if (m_oAlg.LegalKeySizes.Length != 0)
             {
@@ -126,7 +126,7 @@ namespace Mirevel.BridelixTvPlus
             }
 
             // Criar o hash .... Usar maiores do que a chave
-            PasswordDeriveBytes oPassword = new PasswordDeriveBytes(_versao, System.Text.Encoding.ASCII.GetBytes(ivt));
+            PasswordDeriveBytes oPassword = new PasswordDeriveBytes(_versao, System.Text.Encoding.ASCII.GetBytes(salt));
 
             return oPassword.GetBytes(_versao.Length);
         }
