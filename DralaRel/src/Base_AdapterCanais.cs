@@ -36,8 +36,6 @@ namespace DralaRel
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var item = items[position];
-            
             View view = convertView;
             // Inflates a new row only when the list has no recycled view to reuse; both text
             // fields are always reset below, so a reused row shows no stale data.

@@ -33,7 +33,6 @@ namespace DralaRel
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var item = items[position];
             View view = convertView;
             if (view == null) 
             {
